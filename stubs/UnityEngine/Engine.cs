@@ -31,11 +31,8 @@ namespace UnityEngine
             List<MonoBehaviour> fresh;
             while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)
             {
-                foreach (MonoBehaviour behaviour in fresh.Where(b => !b.awoken))
-                {
-                    behaviour.awoken = true;
+                foreach (MonoBehaviour behaviour in fresh)
                     Send(behaviour, "Awake");
-                }
                 foreach (MonoBehaviour behaviour in fresh)
                 {
                     behaviour.started = true;

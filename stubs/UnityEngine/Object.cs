@@ -66,7 +66,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
