@@ -68,19 +68,13 @@ public class DoorBehaviour : MonoBehaviour
 
         if (otherDoorBehaviour != null)
         {
-            // A trigger from a door of another colour clears any link made earlier, so the door's
-            // state follows the last door that entered its trigger.
+            // A door of another colour leaves any link made earlier as it is.
             if (color == otherDoorBehaviour.color)
             {
                 // Passage permited
                 Debug.Log("doors connected. passage permited.");
                 isTraversable = true;
                 otherDoor = otherDoorBehaviour;
-            }
-            else
-            {
-                isTraversable = false;
-                otherDoor = null;
             }
         }
     }
@@ -91,11 +85,10 @@ public class DoorBehaviour : MonoBehaviour
     {
         DoorBehaviour otherDoorBehaviour = collision.gameObject.GetComponent<DoorBehaviour>();
 
-        if (otherDoorBehaviour != null)
+        if (otherDoorBehaviour != null && otherDoorBehaviour == otherDoor)
         {
             Debug.Log("door closed");
-            // Any door leaving the trigger clears the link, even a door that was not the linked
-            // one.
+            // Only the linked door leaving the trigger clears the link.
             isTraversable = false;
             otherDoor = null;
         }

@@ -14,11 +14,11 @@ public class Inventory : MonoBehaviour
 
     private void Awake()
     {
-        // Each slot needs an Image and a Text in its children, and itemSlots must hold at least
-        // NUMITEMSLOTS entries.
+        // Each slot needs two Images (the second is the icon) and a Text in its children, and
+        // itemSlots must hold at least NUMITEMSLOTS entries.
         for (int i = 0; i < NUMITEMSLOTS; i++)
         {
-            itemSlots[i].GetComponentInChildren<Image>().enabled = false;
+            itemSlots[i].GetComponentsInChildren<Image>()[1].enabled = false;
             itemSlots[i].GetComponentInChildren<Text>().text = "";
         }
     }
@@ -34,9 +34,8 @@ public class Inventory : MonoBehaviour
             }
             Debug.Log("keys to draw: " + a);
         }
-        // Items past the fourth have no slot, so a fifth colour with amount above zero would index
-        // past itemSlots.
-        for (int i = 0; i < keyToDraw.Count; i++)
+        // Items past the fourth have no slot and are not drawn.
+        for (int i = 0; i < keyToDraw.Count && i < NUMITEMSLOTS; i++)
         {
             Item currentItem = keyToDraw[i];
             Debug.Log(currentItem.sprite);

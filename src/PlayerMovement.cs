@@ -194,8 +194,9 @@ public class PlayerMovement : MonoBehaviour
                                 // Changing Rooms
                                 GetComponent<Transform>().SetParent(otherRoom.GetComponent<Transform>());
                                 // otherDoor.coordinates are already without the border, which is
-                                // the same system playerPosition uses.
-                                changePosition(door.otherDoor.coordinates);
+                                // the same system playerPosition uses, but the door lies on the
+                                // border: the player goes to the inner cell beside it.
+                                changePosition(new Vector2Int(Mathf.Clamp(door.otherDoor.coordinates.x, 0, 12), Mathf.Clamp(door.otherDoor.coordinates.y, 0, 9)));
                                 currentRoom = otherRoom.roomNumber;
                                 // Back-end
                                 room = otherRoom;

@@ -155,7 +155,7 @@ public class GameTests
     }
 
     [Fact]
-    public void ALinkEndsWhenTheDoorLeavesOrAnotherColourComes()
+    public void ALinkEndsWhenTheDoorLeavesNotWhenAnotherColourComes()
     {
         DoorBehaviour purple = Rooms[0].GetComponentInChildren<DoorBehaviour>();
         DoorBehaviour below = Rooms[1].GetComponentInChildren<DoorBehaviour>();
@@ -166,8 +166,8 @@ public class GameTests
         PlaceAt(below, purple.transform.position);
         Assert.Same(below, purple.otherDoor);
         PlaceAt(Rooms[2].GetComponentInChildren<DoorBehaviour>(), purple.transform.position);
-        Assert.False(purple.isTraversable);
-        Assert.Null(purple.otherDoor);
+        Assert.True(purple.isTraversable);
+        Assert.Same(below, purple.otherDoor);
     }
 
     [Fact]
@@ -175,14 +175,15 @@ public class GameTests
     {
         Press(TO_ALL_KEYS);
         Press(DOWN, DOWN, LEFT, LEFT, DOWN);
-        AssertAt(2, 1, 10);
+        AssertAt(2, 1, 9);
         Assert.Same(Rooms[1].transform, Player.transform.parent);
         Assert.Equal(1, Player.inventory[0].amount);
         Assert.Equal("1", Slot(0).amount.text);
 
-        // Off the door and back through it: the last purple key is spent and its slot cleared.
-        Press(DOWN, UP);
-        AssertAt(1, 1, -1);
+        // The player stands beside the door and goes straight back through it: the last purple key
+        // is spent and its slot cleared.
+        Press(UP);
+        AssertAt(1, 1, 0);
         Assert.Equal("key3", Slot(0).icon.sprite.name);
         Assert.False(Slot(1).icon.enabled);
         Assert.Equal("", Slot(1).amount.text);
@@ -207,11 +208,11 @@ public class GameTests
         Press(TO_ALL_KEYS);
         Press(DOWN, DOWN, LEFT, LEFT, DOWN);
         FramesUntilReload(5.5f);
-        AssertAt(2, 1, 10);
+        AssertAt(2, 1, 9);
 
         // Back in room 1, the yellow key opens room 3, whose only door is yellow.
-        Press(DOWN, UP, UP, UP, UP, LEFT, LEFT);
-        AssertAt(3, 13, 2);
+        Press(UP, UP, UP, LEFT, LEFT);
+        AssertAt(3, 12, 2);
         Assert.InRange(FramesUntilReload(10f), 5f, 6f);
         Engine.RunFrame();
         AssertAt(1, 0, 0);
@@ -236,13 +237,19 @@ public class GameTests
     {
         for (int i = 0; i < Inventory.NUMITEMSLOTS; i++)
         {
-            Assert.False(GameScene.inventory.itemSlots[i].GetComponent<Image>().enabled);
+            Assert.False(Slot(i).icon.enabled);
             Assert.Equal("", Slot(i).amount.text);
         }
         Press(TO_ALL_KEYS);
         Assert.Equal(("key1", "2"), (Slot(0).icon.sprite.name, Slot(0).amount.text));
         Assert.Equal(("key3", "1"), (Slot(1).icon.sprite.name, Slot(1).amount.text));
         Assert.False(Slot(2).icon.enabled);
+
+        // A fifth colour finds no slot: the first four are drawn.
+        foreach (int color in new[] { 3, 4, 5 })
+            Player.inventory.Add(new Item(color, Slot(0).icon.sprite));
+        GameScene.inventory.UpdatedItems();
+        Assert.Equal("1", Slot(3).amount.text);
     }
 
     [Fact]

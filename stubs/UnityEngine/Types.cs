@@ -71,6 +71,14 @@ namespace UnityEngine
         }
     }
 
+    public static class Mathf
+    {
+        public static int Clamp(int value, int min, int max)
+        {
+            return Math.Clamp(value, min, max);
+        }
+    }
+
     public enum KeyCode
     {
         UpArrow,
