@@ -50,11 +50,11 @@ public class Inventory : MonoBehaviour
                 Debug.Log("set sprite " + i);
             }
         }
-        if(keyToDraw.Count < 4)
+        if(keyToDraw.Count < NUMITEMSLOTS)
         {
             // Clears the slots left over after an item's amount drops to zero and the list gets
             // shorter.
-            for(int i = keyToDraw.Count; i < 4; i++)
+            for(int i = keyToDraw.Count; i < NUMITEMSLOTS; i++)
             {
                 Image img = itemSlots[i].GetComponentsInChildren<Image>()[1];
                 
