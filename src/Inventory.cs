@@ -26,13 +26,13 @@ public class Inventory : MonoBehaviour
     public void UpdatedItems()
     {
         List<Item> keyToDraw = new List<Item>();
-        foreach (Item a in playerMovement.inventory)
+        foreach (Item item in playerMovement.inventory)
         {
-            if (a.amount > 0)
+            if (item.amount > 0)
             {
-                keyToDraw.Add(a);
+                keyToDraw.Add(item);
             }
-            Debug.Log("keys to draw: " + a);
+            Debug.Log("keys to draw: " + item);
         }
         // Items past the fourth have no slot and are not drawn.
         for (int i = 0; i < keyToDraw.Count && i < NUMITEMSLOTS; i++)
