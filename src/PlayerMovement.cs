@@ -100,7 +100,7 @@ public class PlayerMovement : MonoBehaviour
         playerPosition = newPos;
         transform.localRotation = Quaternion.identity; // No rotating on collisions
         // Drawing scale of 1/13 by 0.1, which fits one tile of width 10/13 on a 10-unit platform.
-        transform.localScale = new Vector3(0.07692308f, 1, 0.1f);
+        transform.localScale = new Vector3(1 / 13f, 1, 0.1f);
     }
 
     /// <summary>
