@@ -21,7 +21,7 @@ public class InstantiateObjects : MonoBehaviour
         for (int i = 0; i < room.DoorPositions.Length; i++)
         {
             // Instantiate the prefab
-            GameObject doorObject = UnityEngine.Object.Instantiate(doorPrefab, transform);
+            GameObject doorObject = Instantiate(doorPrefab, transform);
 
             // Set the door parameters
             doorObject.GetComponent<DoorBehaviour>().changePosition(room.DoorPositions[i]);
@@ -39,7 +39,7 @@ public class InstantiateObjects : MonoBehaviour
         for(int i = 0; i < room.KeyPositions.Length; i++)
         {
             // Instantiate prefab
-            GameObject key = UnityEngine.Object.Instantiate(keyPrefab, transform);
+            GameObject key = Instantiate(keyPrefab, transform);
 
             key.GetComponent<KeyBehaviour>().changePosition(room.KeyPositions[i]);
             key.GetComponent<KeyBehaviour>().color = (KeyBehaviour.Color)room.KeyColors[i];
